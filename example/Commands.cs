@@ -45,9 +45,10 @@ public static class Commands
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
         }
-        catch (Exception e) when (e is TargetInvocationException || e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+        catch (TargetInvocationException e) { Engine.Report(e.InnerException); }
+        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is InvalidOperationException)
         {
-            Engine.Report(e is TargetInvocationException ? e.InnerException : e);
+            Console.WriteLine("cannot " + line.Trim() + ": " + e.Message);
         }
     }
 
