@@ -44,7 +44,7 @@ public class ChalangeModehandler : MonoBehaviour {
         }
         else
         {
-            int x = Random.Range(0, 1);
+            int x = Random.Range(0, 2);
 
             if (x == 0)
             {

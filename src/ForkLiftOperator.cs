@@ -23,9 +23,9 @@ public class ForkLiftOperator : MonoBehaviour {
         if (liftedUp) {
 
             if (slider.transform.localPosition.y < upperLimit) {
-                // Translate is in the slider's local space, so each frame moves it by the owner's
-                // local y plus speed times deltaTime, not by speed alone.
-                slider.transform.Translate(0, gameObject.transform.localPosition.y + Time.deltaTime * speed, 0);
+                // Translate is in the slider's local space, so each frame moves it by speed times
+                // deltaTime.
+                slider.transform.Translate(0, Time.deltaTime * speed, 0);
                 // The box counts as picked only on a lift whose upper limit exceeds 2.2, and the
                 // flag is set only while the slider is still below that limit.
                 if (upperLimit > 2.2f) {
@@ -36,7 +36,7 @@ public class ForkLiftOperator : MonoBehaviour {
 
             // Up wins when both buttons are held, because down is checked only in the else branch.
             if (slider.transform.localPosition.y > lowerLimit) {
-                slider.transform.Translate(0, gameObject.transform.localPosition.y + -Time.deltaTime * speed, 0);
+                slider.transform.Translate(0, -Time.deltaTime * speed, 0);
             }
         }
     }

@@ -46,6 +46,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 	public GameObject[] totalLevels;
 	public GameObject totalLevels_Parent;
 	public GameObject[] challengeLevels;
+	public GameObject freeModeLevel;
 	[Header("### Other Gameplay Variables ###")]
 	public bool level_complete_or_fail_event=false;
     public bool displayAdsOnce=false;
@@ -347,9 +348,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
         planecontroler.gameObject.GetComponent<Rigidbody>().isKinematic = false;
         timeBar.transform.GetChild(0).GetComponent<TimeScript>().TimerVal += 120;
         PlaneControlsActive();
-        // countDown_car is switched on again after the countdown, unlike the car respawn path,
-        // which leaves it off.
-        countDown_car.SetActive(true);
+        timeBar.SetActive(true);
     }
 
     private void Awake()
@@ -358,9 +357,6 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
         // The static gsh is set here, so other scripts can reach this handler only from Awake
         // onward.
         gsh = this;
-		PlayerPrefs.SetString(GameConstant.challengeModePref, "no");
-		PlayerPrefs.SetInt(GameConstant.ModePref, 0);
-
 		totalLevels_Parent.SetActive(true);
 		// Level 0 is never chosen by default, because the stored level defaults to 1. totalLevels
 		// is indexed by the level number directly, so a level N needs at least N+1 children under
@@ -374,6 +370,15 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 		}
 		unlockedLevel_Prefs = PlayerPrefs.GetInt (GameConstant.unlockLevelsPref, 1);
 
+		// the mode chosen in the menu decides which level wakes ...
+		if (PlayerPrefs.GetString (GameConstant.challengeModePref, "no") == "yes") {
+			challengeselectedLevel_Prefs = PlayerPrefs.GetInt (GameConstant.challenge_currentLevelPref, 1);
+			loadNextLevel_challenge (challengeselectedLevel_Prefs);
+			StartCoroutine (loadScreenChallengeMode ());
+		} else if (PlayerPrefs.GetInt (GameConstant.ModePref, 0) == 1) {
+			freeModeLevel.SetActive (true);
+			StartCoroutine (loadScreenFreeMode ());
+		} else {
 		// if level number is not greater than total then load that level ...
 		if (selectedLevel_Prefs <= totalLevels.Length ) {
 			// A value equal to Length still passes the <= check, and then indexes one past the
@@ -383,6 +388,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 		// Loading Next level Screen ...
 		// running coroutine of load screen display ...
 		StartCoroutine (loadScreenDisplay ());
+		}
 		// level started call ...
         // adding level name with its number to differentiate in analytics
         
@@ -1227,7 +1233,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 	// refilling boost button ...
 	IEnumerator FillIt(){
 		// Boost is 4 seconds long, while a refill from 0 at 0.03 per second takes about 34
-		// seconds.
+		// seconds; the refill stops once full.
 		yield return new WaitForSeconds (1);
 		Image boostFill = boostButton.transform.GetChild (0).GetComponent<Image> ();
 		boostFill.fillAmount += 0.03f;
@@ -1237,10 +1243,8 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 		if (boostFill.fillAmount == 1) {
 			boostButton.GetComponent<Button> ().interactable = true;
 			boostButton.transform.GetChild (0).gameObject.SetActive (false);
-			yield return null;
+			yield break;
 		}
-		// Restarts itself every second with no stop condition, so the refill keeps running after
-		// the button is full. Each boost press calls Filler again and adds one more such loop.
 		StartCoroutine (FillIt ());
 	}
 

@@ -285,12 +285,12 @@ public class LevelViewModel_Handler : MonoBehaviour {
 			VehicleNo [GameConstant.vehicleNo].transform.position = thirdSpawnPos.position;
 			rccCam.GetComponent<RCC_Camera> ().SetPlayerCar (VehicleNo [GameConstant.vehicleNo]);
 			RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.Simulator;
-			// Indices 0 and 1 are set only to hide both cars; the last value left is 1, not the
-			// truck's 2.
+			// Indices 0 and 1 are set only to hide both cars; the truck's 2 is left in place.
 			GameConstant.vehicleNo = 0;	
 			VehicleNo [GameConstant.vehicleNo].SetActive (false);
 			GameConstant.vehicleNo = 1;	
 			VehicleNo [GameConstant.vehicleNo].SetActive (false);
+			GameConstant.vehicleNo = 2;
 		} else if (selectedLevel_Prefs == 10 && parking_counter == 3) {
 			Gameplay_Script_Handler.gsh.showSecondaryObjectives (0);
 			GameConstant.vehicleNo = 0;

@@ -66,6 +66,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
         // Scaled time must run here. loadScreenDisplay and XpCalculateAnim wait with
         // WaitForSeconds, which never completes while timeScale is 0.
         Time.timeScale = 1;
+        msh = this;
         city.SetActive(true);
         // Remove-ads state is read from AdsUtility, while purchases in this class also write the
         // "Ads Unlocked" pref.
@@ -324,6 +325,8 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
     
     public void TruckMode()
     {
+        PlayerPrefs.SetString(GameConstant.challengeModePref, "no");
+        PlayerPrefs.SetInt(GameConstant.ModePref, 1);
         PlayerPrefs.SetInt(GameConstant.VehicleModePref, 3);
         if (SoundManager_Script._instance != null)
         {
@@ -621,6 +624,8 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
             SoundManager_Script._instance.buttonClickSound();
         }
         loadingScreenObject.SetActive(true);
+        PlayerPrefs.SetString(GameConstant.challengeModePref, "yes");
+        PlayerPrefs.SetInt(GameConstant.ModePref, 2);
         PlayerPrefs.SetInt(GameConstant.challenge_currentLevelPref, levelNumber);
         SceneManager.LoadScene("Level1");
     }

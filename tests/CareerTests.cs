@@ -35,3 +35,20 @@ public class CareerTests : GameTest
         Assert.Equal(118f, Live<TimeScript>().TimerVal, 0.1);
     }
 }
+
+public class HandoverTests : GameTest
+{
+    [Fact]
+    public void Level9TruckTakesOverAtTheThirdParking()
+    {
+        PlayCareer(9);
+        Do("wait 1.1", "click Gameplay_Script_Handler.VehicleParked false");
+        Assert.Equal(1, GameConstant.vehicleNo);
+        Assert.True(Active("WhiteCar"));
+        Do("click Gameplay_Script_Handler.VehicleParked false");
+        Assert.Equal(2, GameConstant.vehicleNo);
+        Assert.True(Active("Truck"));
+        Assert.False(Active("RedCar") || Active("WhiteCar"));
+        Assert.True(Active("Level9/Parking2"));
+    }
+}

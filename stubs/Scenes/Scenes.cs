@@ -171,6 +171,8 @@ public static class Scenes
         Fill(gsh);
         Show(gsh.gp_1, gsh.gp_2, gsh.gp_3, gsh.healthBar, gsh.RccCanvas, gsh.parkingFiller, gsh.steeringButton, gsh.SemulatorButton,
              gsh.boostButton);
+        gsh.timerFiller_sprite.fillAmount = 0;
+        gsh.timerFiller_plane_sprite.fillAmount = 0;
         Add<RCC_MobileButtons>(gsh.RccCanvas);
         Make("Health", gsh.healthBar.transform, true, typeof(Image));
         Add<Animation>(gsh.healthBar).enabled = false;
@@ -198,6 +200,41 @@ public static class Scenes
 
         Make("Level0", gsh.totalLevels_Parent.transform, false);
         for (int level = 1; level <= 15; level++) CareerLevel(gsh, level, vehicleNo, rccCamObject, planeCam);
+
+        gsh.challengeLevels = new GameObject[5];
+        for (int number = 1; number <= 4; number++)
+        {
+            var levelObject = Make("Challenge" + number, null, false, typeof(ChalangeModehandler));
+            var challenge = levelObject.GetComponent<ChalangeModehandler>();
+            challenge.objectiveText = "Challenge " + number;
+            challenge.VehicleNo = vehicleNo;
+            challenge.rccCam = rccCamObject;
+            challenge.ringsBar = ringsBar;
+            Fill(challenge, levelObject.transform);
+            Show(challenge.dummyPlaneStart);
+            if (number <= 2)
+            {
+                var rings = Make("Rings", levelObject.transform, true, typeof(Total_Rings_Count)).GetComponent<Total_Rings_Count>();
+                for (int i = 1; i <= 3; i++)
+                {
+                    var ring = Make("Ring" + i, rings.transform, true, typeof(Opponent_Ring_Counter));
+                    Make("RingSprite", ring.transform, true, typeof(SpriteRenderer));
+                    ring.GetComponent<Opponent_Ring_Counter>().total_Rings_Count = rings;
+                }
+            }
+            gsh.challengeLevels[number] = levelObject;
+        }
+
+        gsh.freeModeLevel = Make("FreeMode", null, false, typeof(FreeModeHandler));
+        var free = gsh.freeModeLevel.GetComponent<FreeModeHandler>();
+        free.VehicleNo = vehicleNo;
+        free.rccCam = rccCamObject;
+        free.redcarTextures = Textures("redcarTexture", 2);
+        free.greycarTextures = Textures("greycarTexture", 2);
+        Fill(free, gsh.freeModeLevel.transform);
+        Show(free.dummyPlaneStart, free.dummyTruck, free.cityMap, free.bikeFailCollider);
+        for (int i = 1; i <= 3; i++)
+            Fill(Make("BonusZone" + i, gsh.freeModeLevel.transform, true, typeof(FreeModeBonus)).GetComponent<FreeModeBonus>(), gsh.freeModeLevel.transform);
     }
 
     static void CareerLevel(Gameplay_Script_Handler gsh, int number, GameObject[] vehicleNo, GameObject rccCam, GameObject planeCam)
