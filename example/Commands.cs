@@ -61,7 +61,8 @@ public static class Commands
         if (script == null) { Console.WriteLine("no live " + parts[0]); return; }
         MethodInfo method = script.GetType().GetMethods().First(m => m.Name == parts[1] && m.GetParameters().Length == (argument == null ? 0 : 1));
         object[] args = argument == null ? null : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-        method.Invoke(script, args);
+        object result = method.Invoke(script, args);
+        if (method.ReturnType != typeof(void)) Console.WriteLine("= " + result);
     }
 
     /// <summary>The first object of that name, preferring one that is active; "Parent/Child" names a child.</summary>

@@ -64,4 +64,155 @@ public class MenuTests : GameTest
         Assert.Equal(1, Gameplay_Script_Handler.gsh.selectedLevel_Prefs);
         Assert.True(Active("Level1"));
     }
+
+    [Fact]
+    public void M6_SettingsQualityAndVolumes()
+    {
+        Launch();
+        Do("wait 2.5", "click Menus_Script_Handler.settingsDialoug true");
+        Assert.True(Active("settings_Dialoug"));
+        Do("click Menus_Script_Handler.changeQuality_Settings 2");
+        Assert.Equal(3, QualitySettings.GetQualityLevel());
+        Assert.Equal("mediumButton_ON", Find("mediumButton").GetComponent<Image>().sprite.name);
+        Assert.Equal("lowButton_OFF", Find("lowButton").GetComponent<Image>().sprite.name);
+        Do("click Menus_Script_Handler.changeQuality_Settings 3", "click Menus_Script_Handler.changeQuality_Settings 4");
+        Assert.Equal(5, QualitySettings.GetQualityLevel());
+        Assert.Equal("highButton_ON", Find("highButton").GetComponent<Image>().sprite.name);
+        Do("click SoundManager_Script.set_AudioListinerVolume 0.3", "click SoundManager_Script.set_AudioListinerMusic 0.6",
+           "click Menus_Script_Handler.settingsDialoug false");
+        Assert.Equal(0.3f, AudioListener.volume);
+        Assert.Equal(0.6f, Find("SoundManager/Music").GetComponent<AudioSource>().volume);
+        Assert.Equal(0.6f, Find("musicSilder_ref").GetComponent<Slider>().value);
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("savedVolume"));
+        Assert.Equal(0.6f, PlayerPrefs.GetFloat("savedMusicVolume"));
+        Assert.False(Active("settings_Dialoug"));
+    }
+
+    [Fact]
+    public void M7_RateUsAndLinks()
+    {
+        Launch();
+        var output = new System.IO.StringWriter();
+        System.Console.SetOut(output);
+        Do("wait 2.5", "click Menus_Script_Handler.RateUsDialgueActive");
+        Assert.True(Active("rateusdialogue"));
+        Do("click Menus_Script_Handler.dont_like_rate");
+        Assert.False(Active("rateusdialogue"));
+        Do("click Menus_Script_Handler.rateUSButton", "click Menus_Script_Handler.visitFacebook", "click Menus_Script_Handler.privacyButton_Click",
+           "click Menus_Script_Handler.OnSignInEventSuccess");
+        System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+        string printed = output.ToString();
+        Assert.Contains("[mail] feedback to support@studio.example", printed);
+        Assert.Contains("[url] https://play.google.com/store/apps/details?id=com.example.cargo.truck", printed);
+        Assert.Contains("[url] https://facebook.example/game", printed);
+        Assert.Contains("[url] https://studio.example/privacy-policy", printed);
+        Assert.Contains("[analytics] achievement button clicked", printed);
+    }
+
+    [Fact]
+    public void M8_UnpaidPurchasesChangeNothing()
+    {
+        Launch();
+        Do("wait 2.5", "click Menus_Script_Handler.StoreActiveButton", "click Menus_Script_Handler.RemoveAdsButtonPressed",
+           "click Menus_Script_Handler.unlockAllLevelsButtonPressed", "click Menus_Script_Handler.UnlockAllButtonPressed",
+           "click Menus_Script_Handler.RemoveDamageClick", "click Menus_Script_Handler.DoubleTimeClicked", "click Menus_Script_Handler.RestoreButtonClick");
+        Assert.True(Active("Store_Dialoug"));
+        Assert.True(Live<Menus_Script_Handler>().RemoveAdsButton.activeSelf);
+        Assert.Equal("savedMusicVolume savedVolume", string.Join(" ", System.Linq.Enumerable.OrderBy(PlayerPrefs.All.Keys, k => k)));
+        Do("click Menus_Script_Handler.StoreDeActiveButton");
+        Assert.False(Active("Store_Dialoug"));
+    }
+
+    [Fact]
+    public void M8_PaidPurchasesUnlock()
+    {
+        Launch();
+        Do("wait 2.5", "click Menus_Script_Handler.playButton");
+        GSSInAppPurchases.paidForTests = true;
+        Do("click Menus_Script_Handler.RemoveAdsButtonPressed");
+        Assert.True(AdsUtility.areAdsRemoved());
+        Assert.False(Find("removeadsButton_Inapp").GetComponent<Button>().interactable);
+        Do("click Menus_Script_Handler.unlockAllLevelsButtonPressed");
+        Assert.False(Find("LevelButton15/Lock").activeSelf);
+        Assert.False(Live<Menus_Script_Handler>().unlockAllButton.activeSelf || Active("rewardedAdsButton"));
+        Do("click Menus_Script_Handler.RemoveDamageClick");
+        Assert.Equal(1, PlayerPrefs.GetInt("RemoveDamage"));
+        Do("click Menus_Script_Handler.DoubleTimeClicked");
+        Assert.Equal(1, PlayerPrefs.GetInt("DoubleTime"));
+        Do("click Menus_Script_Handler.UnlockAllButtonPressed");
+        Assert.Equal(1, PlayerPrefs.GetInt("unLockBike4"));
+        Assert.Equal(1, PlayerPrefs.GetInt("unLockTruck3"));
+        Assert.False(Active("Unlockeverything_button"));
+    }
+
+    [Fact]
+    public void M9_RewardedVideoOpensOneMoreLevel()
+    {
+        PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 14);
+        Launch();
+        Do("wait 2.5", "click Menus_Script_Handler.playButton", "click Menus_Script_Handler.showRewardedAd");
+        Assert.Equal(15, PlayerPrefs.GetInt(GameConstant.unlockLevelsPref));
+        Assert.False(Find("LevelButton15/Lock").activeSelf);
+        Assert.False(Live<Menus_Script_Handler>().unlockAllButton.activeSelf || Active("rewardedAdsButton"));
+    }
+
+    [Fact]
+    public void M10_ExitRewardAddsXpAndOpensTheGarage()
+    {
+        PlayerPrefs.SetInt("XP", 5000);
+        Launch();
+        Do("wait 2.5", "click Menus_Script_Handler.RewardExitClame", "wait 0.55");
+        Assert.Equal(1000, Live<Menus_Script_Handler>().xp);
+        Assert.False(Active("garage"));
+        Do("wait 1");
+        Assert.True(Active("garage"));
+        Assert.Equal(7000, PlayerPrefs.GetInt("XP"));
+        Assert.Equal(" " + 7000.ToString("n0"), Find("XPText_garage").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void M11_GarageReplacesTheMenu()
+    {
+        Launch();
+        Do("wait 2.5", "click Menus_Script_Handler.VehicleSelection");
+        Assert.True(Active("vehicleSelection") && Active("garage"));
+        Assert.False(Active("main_menu_screen") || Active("liveMenu") || Active("city"));
+    }
+
+    [Fact]
+    public void M12_LiveMenuPlaysCarThenPlanes()
+    {
+        Launch();
+        Do("wait 1.1");
+        Assert.True(Active("liveMenu/car"));
+        Do("wait 13");
+        Assert.True(Active("liveMenu/staticPlaneAnim"));
+        Assert.False(Active("liveMenu/car") || Active("liveMenu/staticPlane"));
+        Do("wait 2");
+        Assert.True(Active("liveMenu/flyingPlane"));
+        Assert.False(Active("liveMenu/staticPlaneAnim"));
+        Assert.Equal("planeFlying", Find("SoundManager").GetComponent<AudioSource>().clip.name);
+    }
+
+    [Fact]
+    public void M13_CoinStore()
+    {
+        Launch();
+        var store = MyStoreHandler.myStoreInstance;
+        store.setTotalCoins(700);
+        Assert.True(store.buyProduct(0));
+        Assert.False(store.buyProduct(1));
+        Do("click MyStoreHandler.showRewardedAd");
+        Assert.Equal(700, store.getTotalCoins());
+        Do("click Menus_Script_Handler.loadStore", "click MyStoreHandler.showRewardedAd", "click MyStoreHandler.disableStore", "click MyStoreHandler.showRewardedAd");
+        Assert.Equal(800, store.getTotalCoins());
+        store.inAppSheet.SetActive(true);
+        Do("click MyStoreHandler.buyInApp 2");
+        Assert.False(store.inAppSheet.activeSelf);
+        Assert.Equal(800, store.getTotalCoins());
+        GSSInAppPurchases.paidForTests = true;
+        Do("click MyStoreHandler.buyInApp 3", "click MyStoreHandler.buyInApp 5");
+        Assert.Equal(5800, store.getTotalCoins());
+        Assert.Equal(1, PlayerPrefs.GetInt("Car4"));
+    }
 }

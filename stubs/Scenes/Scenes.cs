@@ -91,9 +91,7 @@ public static class Scenes
         var storeObject = Make("MyStoreHandler", null, true, typeof(MyStoreHandler), typeof(GSSInAppPurchases));
         var store = storeObject.GetComponent<MyStoreHandler>();
         store.gssInApp = storeObject.GetComponent<GSSInAppPurchases>();
-        store.gssInApp.SKUS = new[] { "remove_ads", "unlock_levels", "coins_pack_1", "coins_pack_2", "coins_pack_3", "unlock_everything",
-                                      "unlock_levels_and_ads", "unlock_cars", "unlock_challenges", "remove_damage", "double_time" }
-            .Select(id => new GSSInAppPurchases.SKU { ID = "com.example.game." + id }).ToArray();
+        store.gssInApp.SKUS = Enumerable.Range(0, 11).Select(i => new GSSInAppPurchases.SKU { ID = "com.example.game.sku" + i }).ToArray();
         store.totalRewardsPerLevel = Enumerable.Range(1, 15).Select(i => 100 * i).ToArray();
         store.costOfProduct = new[] { 500, 1000, 2000, 5000 };
         store.videoReward = 100;
