@@ -110,6 +110,7 @@ public static class Commands
             if (c is Toggle toggle) state.Add("on " + toggle.isOn);
             if (c is Slider slider) state.Add("value " + slider.value.ToString(CultureInfo.InvariantCulture));
             if (c is Rigidbody body) state.Add("kinematic " + body.isKinematic);
+            if (c is Collider collider && !collider.enabled) state.Add("collider disabled");
             if (c is Behaviour b && !b.enabled) state.Add(c.GetType().Name + " disabled");
             if (c is TimeScript timer) state.Add("time " + timer.TimerVal.ToString("0.0", CultureInfo.InvariantCulture));
             if (c is Animation animation && animation.playing != null) state.Add("playing " + animation.playing);

@@ -242,9 +242,14 @@ namespace UnityEngine
             finally { building = wasBuilding; }
         }
 
-        /// <summary>Delivers a trigger or collision message to every live script on the object.</summary>
+        /// <summary>
+        /// Delivers a trigger or collision message to every live script on the object, unless all of
+        /// its colliders are disabled.
+        /// </summary>
         public static void Deliver(GameObject target, string message, object argument)
         {
+            var colliders = target.GetComponents<Collider>();
+            if (colliders.Length > 0 && colliders.All(c => !c.enabled)) return;
             foreach (Behaviour b in target.components.OfType<Behaviour>().ToList())
                 if (b.live) Send(b, message, argument);
         }
