@@ -369,6 +369,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 			totalLevels [i] = totalLevels_Parent.transform.GetChild (i).gameObject;
 		}
 		unlockedLevel_Prefs = PlayerPrefs.GetInt (GameConstant.unlockLevelsPref, 1);
+		unlockedLevel_Prefs_challenge = PlayerPrefs.GetInt (GameConstant.unlockLevel_challengPrefs, 1);
 
 		// the mode chosen in the menu decides which level wakes ...
 		if (PlayerPrefs.GetString (GameConstant.challengeModePref, "no") == "yes") {
