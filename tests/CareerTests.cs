@@ -23,17 +23,20 @@ public class CareerTests : GameTest
         Assert.StartsWith("gpSound", Find("SoundManager/Music").GetComponent<AudioSource>().clip.name);
     }
 
-    [Fact]
-    public void G2_ObjectiveOkStartsTheLevelsTime()
+    [Theory]
+    [InlineData(0, 120f)]
+    [InlineData(1, 240f)]
+    public void G2_ObjectiveOkStartsTheLevelsTime(int doubleTime, float seconds)
     {
+        PlayerPrefs.SetInt("DoubleTime", doubleTime);
         PlayCareer(1);
         Do("wait 1.1", "click Gameplay_Script_Handler.Ok_dailoug_pressed");
         Assert.False(Active("objective_dailoug"));
-        Assert.Equal(120f, Live<TimeScript>().TimerVal, 0.1);
+        Assert.Equal(seconds, Live<TimeScript>().TimerVal, 0.1);
         Assert.False(Active("gp_1"));
         Do("wait 2");
         Assert.True(Active("gp_1"));
-        Assert.Equal(118f, Live<TimeScript>().TimerVal, 0.1);
+        Assert.Equal(seconds - 2, Live<TimeScript>().TimerVal, 0.1);
     }
 }
 

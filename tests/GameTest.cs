@@ -25,6 +25,17 @@ public abstract class GameTest : IDisposable
 
     protected static void Do(params string[] lines) { foreach (string line in lines) Commands.Run(line); }
 
+    /// <summary>Plays the commands and returns what they printed.</summary>
+    protected static string Printed(params string[] lines)
+    {
+        var output = new System.IO.StringWriter();
+        System.IO.TextWriter standard = Console.Out;
+        Console.SetOut(output);
+        try { Do(lines); }
+        finally { Console.SetOut(standard); }
+        return output.ToString();
+    }
+
     protected static GameObject Find(string path) { return Commands.Find(path); }
 
     protected static bool Active(string path) { return Find(path).activeInHierarchy; }

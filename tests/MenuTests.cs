@@ -51,6 +51,10 @@ public class MenuTests : GameTest
         Do("key Escape");
         Assert.False(Active("level_selection"));
         Assert.True(Active("main_menu_screen"));
+        PlayerPrefs.SetInt(GameConstant.ModePref, 1);
+        Do("click Menus_Script_Handler.LevelModeActive");
+        Assert.True(Active("level_selection"));
+        Assert.Equal(0, PlayerPrefs.GetInt(GameConstant.ModePref));
     }
 
     [Fact]
@@ -92,16 +96,11 @@ public class MenuTests : GameTest
     public void M7_RateUsAndLinks()
     {
         Launch();
-        var output = new System.IO.StringWriter();
-        System.Console.SetOut(output);
         Do("wait 2.5", "click Menus_Script_Handler.RateUsDialgueActive");
         Assert.True(Active("rateusdialogue"));
-        Do("click Menus_Script_Handler.dont_like_rate");
+        string printed = Printed("click Menus_Script_Handler.dont_like_rate", "click Menus_Script_Handler.rateUSButton",
+            "click Menus_Script_Handler.visitFacebook", "click Menus_Script_Handler.privacyButton_Click", "click Menus_Script_Handler.OnSignInEventSuccess");
         Assert.False(Active("rateusdialogue"));
-        Do("click Menus_Script_Handler.rateUSButton", "click Menus_Script_Handler.visitFacebook", "click Menus_Script_Handler.privacyButton_Click",
-           "click Menus_Script_Handler.OnSignInEventSuccess");
-        System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-        string printed = output.ToString();
         Assert.Contains("[mail] feedback to support@studio.example", printed);
         Assert.Contains("[url] https://play.google.com/store/apps/details?id=com.example.cargo.truck", printed);
         Assert.Contains("[url] https://facebook.example/game", printed);
@@ -168,6 +167,7 @@ public class MenuTests : GameTest
         Assert.True(Active("garage"));
         Assert.Equal(7000, PlayerPrefs.GetInt("XP"));
         Assert.Equal(" " + 7000.ToString("n0"), Find("XPText_garage").GetComponent<Text>().text);
+        Assert.Contains("[ads] exit ad", Printed("click Menus_Script_Handler.RewardExitDialogueClose"));
     }
 
     [Fact]
