@@ -142,7 +142,6 @@ namespace UnityEngine
             get { return isEnabled; }
             set { if (isEnabled == value) return; isEnabled = value; Engine.Wake(gameObject); Engine.Sleep(gameObject); }
         }
-        public bool isActiveAndEnabled { get { return live; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -169,7 +168,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public class Rigidbody : Component
@@ -182,7 +180,6 @@ namespace UnityEngine
     {
         public string playing;
         public bool Play(string animation) { playing = animation; return true; }
-        public bool isPlaying { get { return playing != null; } }
     }
 
     public class AudioSource : Behaviour

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal static double scaledTime;
 
         public static float deltaTime { get { return frameLength * timeScale; } }
-        public static float time { get { return (float)scaledTime; } }
 
         internal static void Advance() { frameCount++; scaledTime += deltaTime; }
         internal static void Reset() { timeScale = 1; scaledTime = 0; }
@@ -124,7 +123,6 @@ namespace UnityEngine
         static System.Random generator = new System.Random();
         public static void InitState(int seed) { generator = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : min + generator.Next(max - min); }
-        public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
     }
 
     public struct Vector3
