@@ -535,6 +535,12 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 	void initializeObjective_Text(){
         // assigning objective text to objective Dialoug text ...
         objectives.text = totalLevels [selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().objectiveText;
+		// challenge and free mode show their own level's objective ...
+		if (PlayerPrefs.GetString (GameConstant.challengeModePref, "no") == "yes") {
+			objectives.text = challengeLevels [challengeselectedLevel_Prefs].GetComponent<ChalangeModehandler> ().objectiveText;
+		} else if (PlayerPrefs.GetInt (GameConstant.ModePref, 0) == 1) {
+			objectives.text = freeModeLevel.GetComponent<FreeModeHandler> ().objectiveText;
+		}
 		// activating objecitve dialoug ...
 		objective_dailoug.SetActive (true);
 		// verifying if showing primary or secondary objectives ...
@@ -992,9 +998,9 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 
 	IEnumerator LevelComplete_Dialogue ()
 	{
-		// Only levels 1, 2 and 6 stop the engine and play the completion camera, a 4-second wait,
-		// before the dialogue.
-		if (selectedLevel_Prefs == 1 || selectedLevel_Prefs == 2 || selectedLevel_Prefs == 6) {
+		// Only career levels 1, 2 and 6 stop the engine and play the completion camera, a 4-second
+		// wait, before the dialogue.
+		if (PlayerPrefs.GetInt (GameConstant.ModePref, 0) == 0 && (selectedLevel_Prefs == 1 || selectedLevel_Prefs == 2 || selectedLevel_Prefs == 6)) {
 			RccControlsDeActive ();
 			totalLevels [selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().VehicleNo [GameConstant.vehicleNo].GetComponent<RCC_CarControllerV3> ().KillOrStartEngine ();
 			yield return new WaitForSeconds (1);
@@ -1106,9 +1112,9 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 		countDownText.SetActive (true);
 		yield return new WaitForSeconds (4);
 		isPlane = true;
-		// The plane level flags are set only in career mode with vehicle 4. Free mode never sets
-		// them, so no fuel ad is offered there.
-		if (PlayerPrefs.GetInt (GameConstant.ModePref, 0) == 0 && GameConstant.vehicleNo == 4) {
+		// The plane level flags are set in career and challenge mode with vehicle 4. Free mode
+		// never sets them, so no fuel ad is offered there.
+		if (PlayerPrefs.GetInt (GameConstant.ModePref, 0) != 1 && GameConstant.vehicleNo == 4) {
 			totalLevels [selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().isVehicleLevel = false;
 			totalLevels [selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().isPlaneLevel = true;
 		}

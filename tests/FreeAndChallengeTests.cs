@@ -90,6 +90,38 @@ public class ChallengeTests : GameTest
         Assert.True(Active("Challenge3/checkpoins"));
     }
 
+    [Fact]
+    public void ChallengeAndFreeModeShowTheirOwnObjective()
+    {
+        Challenge(1);
+        Do("wait 2.1");
+        Assert.Equal("Challenge 1", Find("objectives").GetComponent<Text>().text);
+        Do("click Gameplay_Script_Handler.home", "wait 0.1", "click Menus_Script_Handler.TruckMode", "wait 2.1");
+        Assert.Equal("Free mode", Find("objectives").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void ParkedPlaneChallengeCompletesWithoutTheCareerCompletionCamera()
+    {
+        Challenge(3, 3);
+        Do("wait 4.1", "click Gameplay_Script_Handler.Ok_dailoug_pressed", "click Gameplay_Script_Handler.VehicleParked true");
+        Assert.True(Active("level_complete"));
+        Assert.Equal(4, PlayerPrefs.GetInt(GameConstant.unlockLevel_challengPrefs));
+    }
+
+    [Fact]
+    public void PlaneChallengeContinuesAfterTheFuelVideo()
+    {
+        Challenge(3);
+        Do("wait 4.1", "click Gameplay_Script_Handler.Ok_dailoug_pressed", "click Gameplay_Script_Handler.PlanecountDownText", "wait 4.1",
+           "click Gameplay_Script_Handler.PlaneHealthTutorial");
+        Find("GasFiller").GetComponent<Image>().fillAmount = 0.001f;
+        Do("wait 1", "click Gameplay_Script_Handler.WatchVideoClicked", "wait 2.2");
+        Assert.False(Active("RewardedVideoDialogue_Plane"));
+        Assert.Equal(0.5f, Find("GasFiller").GetComponent<Image>().fillAmount, 0.01);
+        Assert.Equal(300 - 1 + 120 - 2.2f, Live<TimeScript>().TimerVal, 0.2);
+    }
+
     [Theory]
     [InlineData(1, 1, 2)]
     [InlineData(2, 3, 3)]

@@ -227,6 +227,7 @@ public static class Scenes
         var free = gsh.freeModeLevel.GetComponent<FreeModeHandler>();
         free.VehicleNo = vehicleNo;
         free.rccCam = rccCamObject;
+        free.objectiveText = "Free mode";
         free.redcarTextures = Textures("redcarTexture", 2);
         free.greycarTextures = Textures("greycarTexture", 2);
         Fill(free, gsh.freeModeLevel.transform);
