@@ -7,6 +7,9 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityStandardAssets.Cameras;
+using UnityStandardAssets.CrossPlatformInput;
+using UnityStandardAssets.Vehicles.Aeroplane;
 
 public static class Commands
 {
@@ -41,6 +44,8 @@ public static class Commands
                 case "exit": Touch(words[1], words[2], "OnTriggerExit"); break;
                 case "crash": Crash(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); break;
                 case "show": Console.WriteLine(Show(Find(words[1]))); break;
+                case "toggle": Toggle toggle = Find(words[1]).GetComponent<Toggle>(); toggle.isOn = !toggle.isOn; Console.WriteLine(Show(toggle.gameObject)); break;
+                case "settings": Console.WriteLine(Settings()); break;
                 case "prefs": foreach (var kv in PlayerPrefs.All.OrderBy(kv => kv.Key)) Console.WriteLine(kv.Key + " = " + kv.Value); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
@@ -102,6 +107,7 @@ public static class Commands
     public static string Show(GameObject go)
     {
         var state = new List<string> { go.name + ": " + (go.activeInHierarchy ? "active" : go.activeSelf ? "inactive parent" : "inactive") };
+        if (go.transform.localPosition.sqrMagnitude > 0) state.Add("position " + go.transform.localPosition);
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Text text) state.Add("text \"" + text.text + "\"");
@@ -114,10 +120,25 @@ public static class Commands
             if (c is Behaviour b && !b.enabled) state.Add(c.GetType().Name + " disabled");
             if (c is TimeScript timer) state.Add("time " + timer.TimerVal.ToString("0.0", CultureInfo.InvariantCulture));
             if (c is Animation animation && animation.playing != null) state.Add("playing " + animation.playing);
+            if (c is AudioSource audio) state.Add("clip " + Value(audio.clip) + " volume " + Value(audio.volume));
+            if (c is RCC_Camera || c is RCC_CarControllerV3 || c is RCC_MobileButtons || c is AeroplaneController || c is AutoCam)
+                state.AddRange(c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select(f => f.Name + " " + Value(f.GetValue(c))));
         }
         if (go.transform.childCount > 0)
             state.Add("children " + string.Join(" ", Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject)
                 .Select(c => c.name + (c.activeSelf ? "+" : "-"))));
         return string.Join(", ", state);
+    }
+
+    /// <summary>The engine-wide values the jobs set.</summary>
+    static string Settings()
+    {
+        return "quality " + QualitySettings.GetQualityLevel() + ", listener volume " + Value(AudioListener.volume) + ", time scale " + Value(Time.timeScale)
+            + ", behaviour " + RCC_Settings.instance.behaviorType + ", axes " + string.Join(" ", CrossPlatformInputManager.registeredAxes);
+    }
+
+    static string Value(object value)
+    {
+        return value is UnityEngine.Object named ? (named == null ? "none" : named.name) : Convert.ToString(value ?? "none", CultureInfo.InvariantCulture);
     }
 }
