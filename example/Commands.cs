@@ -44,7 +44,7 @@ public static class Commands
                 case "exit": Touch(words[1], words[2], "OnTriggerExit"); break;
                 case "crash": Crash(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)); break;
                 case "show": Console.WriteLine(Show(Find(words[1]))); break;
-                case "toggle": Toggle toggle = Find(words[1]).GetComponent<Toggle>(); toggle.isOn = !toggle.isOn; Console.WriteLine(Show(toggle.gameObject)); break;
+                case "toggle": Toggle toggle = Find(words[1]).GetComponent<Toggle>() ?? throw new ArgumentException(words[1] + " has no Toggle"); toggle.isOn = !toggle.isOn; Console.WriteLine(Show(toggle.gameObject)); break;
                 case "settings": Console.WriteLine(Settings()); break;
                 case "prefs": foreach (var kv in PlayerPrefs.All.OrderBy(kv => kv.Key)) Console.WriteLine(kv.Key + " = " + kv.Value); break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -98,7 +98,7 @@ public static class Commands
     static void Crash(string name, float speed)
     {
         GameObject target = Find(name);
-        target.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, speed);
+        (target.GetComponent<Rigidbody>() ?? throw new ArgumentException(name + " has no Rigidbody")).velocity = new Vector3(0, 0, speed);
         Engine.Frame();
         Engine.Deliver(target, "OnCollisionEnter", new Collision { collider = Other("Untagged") });
         Engine.Frame();
