@@ -43,7 +43,6 @@ public class ForkLiftOperator : MonoBehaviour {
 
     public void LifterClicked() {
         UpDownButtons.SetActive(true);
-        UpDownButtons.SetActive(false);
     }
 
     /// <summary>

@@ -41,28 +41,28 @@ public class FreeModeHandler : MonoBehaviour {
         if (vehicleMode == 0)
         {
             // vehicle_no 0 and 2 use the red car, 1 and 3 the grey one; only the first two allow
-            // rain. Other values spawn no car.
+            // rain. Other values spawn no car. The weather comes first, so the car sees the night.
             switch (GameConstant.vehicle_no)
             {
                 case 0:
+                    ApplyWeather(weather, true);
                     RedcarActive();
                     gsh.SetTextureCar1(redcarTextures[0]);
-                    ApplyWeather(weather, true);
                     break;
                 case 1:
+                    ApplyWeather(weather, true);
                     WhitecarActive();
                     gsh.SetTextureCar2(greycarTextures[0]);
-                    ApplyWeather(weather, true);
                     break;
                 case 2:
+                    ApplyWeather(weather, false);
                     RedcarActive();
                     gsh.SetTextureCar1(redcarTextures[1]);
-                    ApplyWeather(weather, false);
                     break;
                 case 3:
+                    ApplyWeather(weather, false);
                     WhitecarActive();
                     gsh.SetTextureCar2(greycarTextures[1]);
-                    ApplyWeather(weather, false);
                     break;
             }
             gsh.healthBar.SetActive(false);

@@ -332,6 +332,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
         // Continuing after the plane ad refills half the fuel gauge and adds 120 seconds to the
         // level timer, after a three-step countdown of 0.7 seconds each.
         GasFiller.fillAmount = 0.5f;
+        isFuelFiller = false;
         timerFiller_plane_sprite.fillAmount = 0;
         RewardedVideoDialogue_Plane.SetActive(false);
         countDown_car.SetActive(true);
@@ -607,11 +608,12 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 			if (GasFiller.fillAmount <= 0.3f && !isFuelEnd)
 				RanOutFuel();
 
-			// While the gauge stays at 0, this starts a new PlaneFuelEndCounter every frame until
-			// isFuelFiller is set.
+			// An empty gauge starts PlaneFuelEndCounter once; isFuelFiller is cleared again when
+			// the tank is refilled.
 			if (GasFiller.fillAmount <= 0 && !isFuelFiller)
 			{
 				StartCoroutine(PlaneFuelEndCounter());
+				isFuelFiller = true;
 				// The level fails here only once the plane timer image has filled to exactly 1.
 				if (timerFiller_plane_sprite.fillAmount == 1)
 				{

@@ -20,8 +20,8 @@ public class GasFillingHandler : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Cached once here and re-read from PlayerPrefs just before the charge, so the 100 XP
-		// deduction starts from the stored value, not from this copy.
+		// Cached here and re-read from PlayerPrefs on entry and just before the charge, so the
+		// check and the 100 XP deduction use the stored value, not this copy.
 		xp = PlayerPrefs.GetInt ("XP", 0);
 		
 	}
@@ -53,6 +53,7 @@ public class GasFillingHandler : MonoBehaviour {
 	}
 
 	IEnumerator GasFillingStart(){
+		xp = PlayerPrefs.GetInt ("XP", 0);
 		if (xp >= 100) {
 			Gameplay_Script_Handler.gsh.isPlaneCrashed = false;
 			once = true;
@@ -112,7 +113,7 @@ public class GasFillingHandler : MonoBehaviour {
 			once = false;
 			xp = PlayerPrefs.GetInt ("XP", 0);
 			// Nothing stops XP going below zero if PlayerPrefs changed during the coroutine; the
-			// check at the start used the cached value.
+			// check at the start used the value stored on entry.
 			xp = xp - 100;
 			PlayerPrefs.SetInt ("XP", xp);
 			Gameplay_Script_Handler.gsh.isFuelFiller = false;

@@ -306,7 +306,7 @@ public class LevelViewModel_Handler : MonoBehaviour {
 
 			rccCam.SetActive (false);
 			dummyTruck.SetActive (false);
-		} else if (selectedLevel_Prefs == 11) {
+		} else if (selectedLevel_Prefs == 11 && parking_counter == 3) {
 			VehicleNo [GameConstant.vehicleNo].SetActive (false);
 			dummyTruck.SetActive (false);
 			dummyPlaneStart.SetActive (true);

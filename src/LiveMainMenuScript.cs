@@ -26,6 +26,11 @@ public class LiveMainMenuScript : MonoBehaviour {
 	public static int check = 0;
 
 	public IEnumerator LiveMenu(){
+		// each run starts from the opening scene: only the static plane shown ...
+		car.SetActive (false);
+		staticPlaneAnim.SetActive (false);
+		flyingPlane.SetActive (false);
+		staticPlane.SetActive (true);
 		yield return new WaitForSeconds (1f);
 		car.SetActive (true);
 		yield return new WaitForSeconds (13f);

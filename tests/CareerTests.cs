@@ -55,6 +55,18 @@ public class HandoverTests : GameTest
         Assert.False(Active("RedCar") || Active("WhiteCar"));
         Assert.True(Active("Level9/Parking2"));
     }
+
+    [Fact]
+    public void Level11WhiteCarTakesOverAndIsHiddenAtTheThirdParking()
+    {
+        PlayCareer(11);
+        Do("wait 1.1", "click Gameplay_Script_Handler.VehicleParked false");
+        Assert.True(Active("WhiteCar"));
+        Assert.Equal(Find("WhiteCar"), Find("RCCCamera").GetComponent<RCC_Camera>().playerCar);
+        Do("click Gameplay_Script_Handler.VehicleParked false");
+        Assert.False(Active("WhiteCar"));
+        Assert.True(Active("Level11/dummyPlaneStart"));
+    }
 }
 
 public class LevelEndTests : GameTest

@@ -25,6 +25,8 @@ public class ForkliftTests : GameTest
         Find("ForklifterActiveButton").GetComponent<Toggle>().isOn = true;
         Do("click Gameplay_Script_Handler.ForkLifterControlsToggle");
         Assert.True(Active("forkLifterControls") && !Active("rccControls"));
+        Do("click ForkLiftOperator.LifterClicked");
+        Assert.True(Active("UpDownButtons"));
         Do("enter ForkLifterCamTriger Player");
         Assert.True(Active("miniCam"));
         Do("exit ForkLifterCamTriger Player", "enter ForklifterTrigger Player");

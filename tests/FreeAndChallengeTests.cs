@@ -28,6 +28,22 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
+    public void FreeModeCarHasItsLightsOnAtNight()
+    {
+        GameConstant.vehicle_no = 0;
+        Free(0);
+        bool night = false;
+        for (int seed = 0; seed < 8; seed++)
+        {
+            Random.InitState(seed);
+            Do("click Gameplay_Script_Handler.restart_game_play", "wait 0.1");
+            Assert.Equal(Gameplay_Script_Handler.gsh.isNight, Find("RedCar/RedCar_0/NightLights").activeSelf);
+            night |= Gameplay_Script_Handler.gsh.isNight;
+        }
+        Assert.True(night);
+    }
+
+    [Fact]
     public void G16_FreeModePlaneHasNoFuelOrTime()
     {
         Free(1);

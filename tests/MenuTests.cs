@@ -192,6 +192,9 @@ public class MenuTests : GameTest
         Assert.True(Active("liveMenu/flyingPlane"));
         Assert.False(Active("liveMenu/staticPlaneAnim"));
         Assert.Equal("planeFlying", Find("SoundManager").GetComponent<AudioSource>().clip.name);
+        Do("click Menus_Script_Handler.playButton", "click Menus_Script_Handler.backButton");
+        Assert.True(Active("liveMenu/staticPlane"));
+        Assert.False(Active("liveMenu/flyingPlane") || Active("liveMenu/car"));
     }
 
     [Fact]

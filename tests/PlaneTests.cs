@@ -32,6 +32,29 @@ public class PlaneTests : GameTest
     }
 
     [Fact]
+    public void ClosedFuelOfferFailsTheLevelAndStaysClosed()
+    {
+        Fly();
+        Find("GasFiller").GetComponent<Image>().fillAmount = 0.001f;
+        Do("wait 1", "click Gameplay_Script_Handler.CrossButton", "wait 0.5");
+        Assert.True(Active("level_fail"));
+        Assert.False(Active("RewardedVideoDialogue_Plane"));
+    }
+
+    [Fact]
+    public void RefuellingChecksTheXpStoredWhenTheZoneIsEntered()
+    {
+        PlayerPrefs.SetInt("XP", 150);
+        Fly();
+        Do("wait 31");
+        PlayerPrefs.SetInt("XP", 50);
+        Do("enter GasFillingZone Player");
+        Assert.True(Active("NotEnoughCash") && !Active("cutScene"));
+        Do("wait 12");
+        Assert.Equal(50, PlayerPrefs.GetInt("XP"));
+    }
+
+    [Fact]
     public void BoostRefillsAtTheSameRateEachTime()
     {
         Fly();
