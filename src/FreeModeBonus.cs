@@ -17,6 +17,8 @@ public class FreeModeBonus : MonoBehaviour {
         if (collider.
             CompareTag("Player"))
         {
+            // The zone pays once: its collider is off until it is destroyed.
+            GetComponent<Collider>().enabled = false;
             StartCoroutine(Reward());
         }
 
@@ -36,8 +38,7 @@ public class FreeModeBonus : MonoBehaviour {
         yield return new WaitForSeconds(1f);
         cashtext.SetActive(false);
         yield return new WaitForSeconds(1f);
-        // The zone is destroyed two seconds after entry, so entering again within that time starts
-        // a second reward.
+        // The zone is destroyed two seconds after entry.
         Destroy(this.gameObject);
     }
 }

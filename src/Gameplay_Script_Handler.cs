@@ -909,7 +909,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
             // challenge mode ...
 
             if (PlayerPrefs.GetString(GameConstant.challengeModePref,"no")=="yes") {
-				CustomAnalytics.logLevelCompleted("ChallengeMode", "Level",GameConstant.challenge_currentLevelPref+"");
+				CustomAnalytics.logLevelCompleted("ChallengeMode", "Level",challengeselectedLevel_Prefs+"");
 				// Completing the highest unlocked challenge level unlocks the next one, capped at
 				// 4.
 				if (PlayerPrefs.GetInt (GameConstant.challenge_currentLevelPref, 1) == 
@@ -917,7 +917,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 					PlayerPrefs.SetInt (GameConstant.unlockLevel_challengPrefs, PlayerPrefs.GetInt (
 						GameConstant.unlockLevel_challengPrefs, 1) + 1);
 					// logging unlock level event ...
-					CustomAnalytics.logLevelCompleted("ChallengeMode", "Level",GameConstant.unlockLevel_challengPrefs+"");
+					CustomAnalytics.logLevelCompleted("ChallengeMode", "Level",PlayerPrefs.GetInt (GameConstant.unlockLevel_challengPrefs, 1)+"");
 					unlockedLevel_Prefs_challenge = PlayerPrefs.GetInt (GameConstant.unlockLevel_challengPrefs, 1);
 					// maximum 4 can be unlocked ...
 					if (unlockedLevel_Prefs_challenge>=4) {
@@ -934,6 +934,11 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 					PlayerPrefs.SetInt (GameConstant.unlockLevelsPref, PlayerPrefs.GetInt (
 						GameConstant.unlockLevelsPref, 1) + 1);
 					unlockedLevel_Prefs = PlayerPrefs.GetInt (GameConstant.unlockLevelsPref, 1);
+					// maximum 15 can be unlocked ...
+					if (unlockedLevel_Prefs>=15) {
+						PlayerPrefs.SetInt (GameConstant.unlockLevelsPref, 15);
+						unlockedLevel_Prefs = 15;
+					}
 				}
 
 			}

@@ -535,7 +535,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
             case 3:
                 QualitySettings.SetQualityLevel(5, false);
                 QualitySettings.vSyncCount = 0;
-                QualitySettings.antiAliasing = 1;
+                QualitySettings.antiAliasing = 2;
                 lowButton.sprite = lowButton_OFF;
                 mediumButton.sprite = mediumButton_OFF;
                 highButton.sprite = highButton_ON;

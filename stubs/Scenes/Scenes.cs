@@ -233,7 +233,7 @@ public static class Scenes
         Fill(free, gsh.freeModeLevel.transform);
         Show(free.dummyPlaneStart, free.dummyTruck, free.cityMap, free.bikeFailCollider);
         for (int i = 1; i <= 3; i++)
-            Fill(Make("BonusZone" + i, gsh.freeModeLevel.transform, true, typeof(FreeModeBonus)).GetComponent<FreeModeBonus>(), gsh.freeModeLevel.transform);
+            Fill(Make("BonusZone" + i, gsh.freeModeLevel.transform, true, typeof(FreeModeBonus), typeof(BoxCollider)).GetComponent<FreeModeBonus>(), gsh.freeModeLevel.transform);
     }
 
     static void CareerLevel(Gameplay_Script_Handler gsh, int number, GameObject[] vehicleNo, GameObject rccCam, GameObject planeCam)
