@@ -44,13 +44,13 @@ public class ChalangeModehandler : MonoBehaviour {
         }
         else
         {
-            int x = Random.Range(0, 2);
+            int chooseCar = Random.Range(0, 2);
 
-            if (x == 0)
+            if (chooseCar == 0)
             {
                 RedcarActive();
             }
-            else if (x == 1)
+            else if (chooseCar == 1)
             {
                 WhitecarActive();
             }

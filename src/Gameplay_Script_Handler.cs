@@ -221,11 +221,11 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
         {
             // The HitCountTriger coroutines are stopped before the ad so they cannot end the level
             // while the video plays.
-            HitCountTriger[] hct = FindObjectsOfType<HitCountTriger>() as HitCountTriger[];
+            HitCountTriger[] hitTriggers = FindObjectsOfType<HitCountTriger>();
 
-            foreach (HitCountTriger pc in hct)
+            foreach (HitCountTriger hitTrigger in hitTriggers)
             {
-                pc.StopAllCoroutines();
+                hitTrigger.StopAllCoroutines();
             }
             Debug.Log("watch video car ......");
             Gameplay_Script_Handler.gsh.RewardedAd();

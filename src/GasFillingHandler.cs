@@ -45,7 +45,7 @@ public class GasFillingHandler : MonoBehaviour {
 				if (once && xp >= 100) {
 						// At 0.2 per second the dummy gauge goes from empty to full in about 5
 						// seconds, a little under the 6 seconds of pipe open and close waits.
-						gasfilling_Dummy.transform.GetChild (0).gameObject.GetComponent<Image> ().fillAmount += 0.2f * Time.deltaTime * 1;
+						gasfilling_Dummy.transform.GetChild (0).gameObject.GetComponent<Image> ().fillAmount += 0.2f * Time.deltaTime;
 				}
 			}
 			

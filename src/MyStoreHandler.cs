@@ -69,8 +69,7 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases, RewardedVideoLi
 
     public int getTotalCoins()
     {
-        int k=PlayerPrefs.GetInt("totalCoins_Earned");
-        return k;
+        return PlayerPrefs.GetInt("totalCoins_Earned");
     }
 
     public void disableStore()
