@@ -1388,7 +1388,7 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
             unlockedLevel_Prefs = PlayerPrefs.GetInt(GameConstant.unlockLevelsPref, 1);
             PlayerPrefs.SetInt(GameConstant.unlockLevel_challengPrefs, 4);
             unlockedLevel_Prefs_challenge = 4;
-            PlayerPrefs.SetInt("Ads Unlocked", 1);
+            PlayerPrefs.SetInt(GameConstant.removeAdsPrefs, 1);
             AdsUtility.removeAds();
 
             for (int i = 0; i < 3; i++)

@@ -750,7 +750,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
 
         if (Id.Equals(GSSInAppPurchases.instance.SKUS[0].ID))
         {
-            PlayerPrefs.SetInt("Ads Unlocked", 1);
+            PlayerPrefs.SetInt(GameConstant.removeAdsPrefs, 1);
             AdsUtility.removeAds();
             RemoveAdsButton.SetActive(false);
             removeadsButton_Inapp.interactable = false;
@@ -765,7 +765,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
             Unlockeverything_button.SetActive(false);
             PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, level.Length);
             level_selection_initaliztion();
-            PlayerPrefs.SetInt("Ads Unlocked", 1);
+            PlayerPrefs.SetInt(GameConstant.removeAdsPrefs, 1);
             AdsUtility.removeAds();
             RemoveAdsButton.SetActive(false);
             // Requires a VehicleSelection component on this same GameObject. Otherwise this line
