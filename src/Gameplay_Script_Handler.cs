@@ -549,9 +549,9 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 	}
 
 	// overloaded function for secondary checkpoints ...
-	void initializeObjective_Text(int temp){
+	void initializeObjective_Text(int objectiveIndex){
         // assigning objective text to objective Dialoug text ...
-        objectives.text = totalLevels [selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().secObjective [temp];
+        objectives.text = totalLevels [selectedLevel_Prefs].GetComponent<LevelViewModel_Handler> ().secObjective [objectiveIndex];
 		// activating objecitve dialoug ...
 		objective_dailoug.SetActive (true);
     }
@@ -568,8 +568,8 @@ public class Gameplay_Script_Handler : MonoBehaviour ,IGSSInAppPurchases, Reward
 	}
 
 	// initialize secondary objectives ...
-	public void showSecondaryObjectives(int temp){
-		initializeObjective_Text (temp);
+	public void showSecondaryObjectives(int objectiveIndex){
+		initializeObjective_Text (objectiveIndex);
 	}
 	void LateUpdate(){
 		// on pressed escape button (PC) ...

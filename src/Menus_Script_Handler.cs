@@ -352,7 +352,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
 
     
 
-    public void aboutUsDialoug(bool temp)
+    public void aboutUsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
@@ -361,18 +361,18 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
         CustomAnalytics.logDesignEvent("AboutUs");
     }
 
-    public void settingsDialoug(bool temp)
+    public void settingsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
 
-        if (temp)
+        if (show)
         {
             settings_Dialoug.SetActive(true);
         }
-        else if (!temp)
+        else if (!show)
         {
             settings_Dialoug.SetActive(false);
         }
@@ -508,13 +508,13 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
     /// values change nothing but still log the event. The second argument is false, so expensive
     /// changes are not applied at once. Nothing here saves the choice.
     /// </summary>
-    public void changeQuality_Settings(int temp)
+    public void changeQuality_Settings(int quality)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        switch (temp)
+        switch (quality)
         {
             case 1:
                 QualitySettings.SetQualityLevel(1, false);

@@ -77,9 +77,9 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases, RewardedVideoLi
         inMyStoreRewardedAds = false ;
     }
     
-    public void setTotalCoins(int temp)
+    public void setTotalCoins(int coins)
     {
-        totalCoins = temp;
+        totalCoins = coins;
         PlayerPrefs.SetInt("totalCoins_Earned", totalCoins);
     }
 
@@ -136,10 +136,10 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases, RewardedVideoLi
         }
     }
 
-    public void buyInApp(int temp)
+    public void buyInApp(int skuIndex)
     {
         
-        handlerIAPItem(gssInApp.SKUS[temp].ID);
+        handlerIAPItem(gssInApp.SKUS[skuIndex].ID);
     }
 
     public void handlerIAPItem( string id)
