@@ -4,7 +4,7 @@ using Xunit;
 public class CareerTests : GameTest
 {
     [Fact]
-    public void G1_CareerLevelStartsWithItsVehicleAndObjective()
+    public void CareerLevelStartsWithItsVehicleAndObjective()
     {
         PlayCareer(2);
         Do("wait 0.5");
@@ -26,7 +26,7 @@ public class CareerTests : GameTest
     [Theory]
     [InlineData(0, 120f)]
     [InlineData(1, 240f)]
-    public void G2_ObjectiveOkStartsTheLevelsTime(int doubleTime, float seconds)
+    public void ObjectiveOkStartsTheLevelsTime(int doubleTime, float seconds)
     {
         PlayerPrefs.SetInt("DoubleTime", doubleTime);
         PlayCareer(1);
@@ -72,7 +72,7 @@ public class HandoverTests : GameTest
 public class LevelEndTests : GameTest
 {
     [Fact]
-    public void G3_TimeRunningOutFailsTheLevel()
+    public void TimeRunningOutFailsTheLevel()
     {
         PlayCareer(1);
         Do("wait 1.1", "click Gameplay_Script_Handler.Ok_dailoug_pressed", "wait 119.8");
@@ -84,7 +84,7 @@ public class LevelEndTests : GameTest
     }
 
     [Fact]
-    public void G4_PauseResumeRestartAndHome()
+    public void PauseResumeRestartAndHome()
     {
         PlayCareer(1);
         Do("wait 1.1", "key Escape");
@@ -106,7 +106,7 @@ public class LevelEndTests : GameTest
     }
 
     [Fact]
-    public void G5_ParkingHandsOverThenCompletes()
+    public void ParkingHandsOverThenCompletes()
     {
         PlayCareer(1);
         Do("wait 1.1", "click Gameplay_Script_Handler.VehicleParked false");
@@ -125,7 +125,7 @@ public class LevelEndTests : GameTest
     }
 
     [Fact]
-    public void G6_CompletingTheHighestLevelUnlocksTheNextAndPaysXp()
+    public void CompletingTheHighestLevelUnlocksTheNextAndPaysXp()
     {
         PlayerPrefs.SetInt("XP", 100);
         PlayCareer(3);
@@ -148,7 +148,7 @@ public class LevelEndTests : GameTest
     }
 
     [Fact]
-    public void G6_ReplayingAnEarlierLevelUnlocksNothing()
+    public void ReplayingAnEarlierLevelUnlocksNothing()
     {
         PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 5);
         PlayCareer(2);
@@ -167,7 +167,7 @@ public class LevelEndTests : GameTest
     [InlineData(12, "enter DriverFallTrigger Driver", 2)]
     [InlineData(1, "click Gameplay_Script_Handler.CrossButton", 0)]
     [InlineData(1, "click Gameplay_Script_Handler.InApp_Dialogue_Cross", 0)]
-    public void G7_EachWayToFailEndsTheLevelOnce(int level, string command, float delay)
+    public void EachWayToFailEndsTheLevelOnce(int level, string command, float delay)
     {
         PlayCareer(level);
         Do("wait 1.1", command);
@@ -189,7 +189,7 @@ public class DamageTests : GameTest
     static void Hit(int times, string tag = "Untagged") { for (int i = 0; i < times; i++) Commands.Run("enter HitTrigger " + tag); }
 
     [Fact]
-    public void G8_DamageOffersAVideoFirstThenTheInAppDialog()
+    public void DamageOffersAVideoFirstThenTheInAppDialog()
     {
         PlayCareer(1);
         Do("wait 1.1", "click Gameplay_Script_Handler.Ok_dailoug_pressed");
@@ -210,7 +210,7 @@ public class DamageTests : GameTest
     }
 
     [Fact]
-    public void G8_TruckTakesDamageOnlyFromThePlayer()
+    public void TruckTakesDamageOnlyFromThePlayer()
     {
         PlayerPrefs.SetInt("RemoveDamage", 0);
         PlayCareer(2);
@@ -222,7 +222,7 @@ public class DamageTests : GameTest
     }
 
     [Fact]
-    public void G8_RemoveDamageHidesHealthAndTakesNone()
+    public void RemoveDamageHidesHealthAndTakesNone()
     {
         PlayerPrefs.SetInt("RemoveDamage", 1);
         PlayCareer(1);
@@ -233,7 +233,7 @@ public class DamageTests : GameTest
     }
 
     [Fact]
-    public void G9_VideoContinuesTheCarAndDoublesTheReward()
+    public void VideoContinuesTheCarAndDoublesTheReward()
     {
         PlayCareer(1);
         Do("wait 1.1", "click Gameplay_Script_Handler.Ok_dailoug_pressed");
@@ -258,7 +258,7 @@ public class DamageTests : GameTest
 public class ControlTests : GameTest
 {
     [Fact]
-    public void G13_ControlsCameraAndDriveModes()
+    public void ControlsCameraAndDriveModes()
     {
         PlayCareer(1);
         Do("wait 1.1", "click Gameplay_Script_Handler.SteeringControlsActive");

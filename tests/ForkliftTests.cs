@@ -16,7 +16,7 @@ public class ForkliftTests : GameTest
     }
 
     [Fact]
-    public void G14_LiftTheBoxAndParkIt()
+    public void LiftTheBoxAndParkIt()
     {
         PlayCareer(11);
         Do("wait 1.1");
@@ -46,7 +46,7 @@ public class ForkliftTests : GameTest
     }
 
     [Fact]
-    public void G14_DroppedBoxFailsTheLevel()
+    public void DroppedBoxFailsTheLevel()
     {
         PlayCareer(7);
         Do("wait 1.1", "enter ForklifterTrigger Player", "click ForkLiftOperator.lifterUpPressed", "wait 3", "enter Box Road");

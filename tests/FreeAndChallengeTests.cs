@@ -17,7 +17,7 @@ public class FreeModeTests : GameTest
     [InlineData(0, "WhiteCar")]
     [InlineData(2, "stunts")]
     [InlineData(3, "Truck")]
-    public void G16_FreeModeGroundVehicles(int vehicleMode, string shown)
+    public void FreeModeGroundVehicles(int vehicleMode, string shown)
     {
         GameConstant.vehicle_no = 3;
         Free(vehicleMode);
@@ -44,7 +44,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void G16_FreeModePlaneHasNoFuelOrTime()
+    public void FreeModePlaneHasNoFuelOrTime()
     {
         Free(1);
         Assert.True(Active("Planedata"));
@@ -57,7 +57,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void G16_BonusZonePaysTwentyXpOnceAndCarResets()
+    public void BonusZonePaysTwentyXpOnceAndCarResets()
     {
         PlayerPrefs.SetInt("XP", 140);
         Free(3);
@@ -83,7 +83,7 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void G15_EveryRingCountsAndTheLastCompletes()
+    public void EveryRingCountsAndTheLastCompletes()
     {
         Challenge(2);
         Do("wait 2.1", "enter Ring1 Player", "enter Ring1 Player", "enter Ring2 Player");
@@ -95,7 +95,7 @@ public class ChallengeTests : GameTest
     }
 
     [Fact]
-    public void G17_ChallengeThreeFliesThePlane()
+    public void ChallengeThreeFliesThePlane()
     {
         Challenge(3);
         Do("wait 4.1");
@@ -142,7 +142,7 @@ public class ChallengeTests : GameTest
     [InlineData(1, 1, 2)]
     [InlineData(2, 3, 3)]
     [InlineData(4, 4, 4)]
-    public void G17_FinishingTheHighestOpenChallengeOpensTheNext(int level, int unlocked, int after)
+    public void FinishingTheHighestOpenChallengeOpensTheNext(int level, int unlocked, int after)
     {
         PlayerPrefs.SetInt("DoubleTime", 1);
         Challenge(level, unlocked);
@@ -156,7 +156,7 @@ public class ChallengeTests : GameTest
 public class GameplayPurchaseTests : GameTest
 {
     [Fact]
-    public void G18_UnpaidGameplayPurchasesChangeNothing()
+    public void UnpaidGameplayPurchasesChangeNothing()
     {
         PlayCareer(1);
         Do("wait 1.1", "click Gameplay_Script_Handler.RemoveDamageClick", "click Gameplay_Script_Handler.DoubleTimeClicked",
@@ -171,7 +171,7 @@ public class GameplayPurchaseTests : GameTest
     [InlineData("DoubleTimeClicked", "DoubleTime")]
     [InlineData("UnlockEverythingButtonPressed", "unLockCar4")]
     [InlineData("unlockAllLevelsButtonPressed", "Challenges Unlocked")]
-    public void G18_PaidGameplayPurchaseSavesAndReturnsToTheMenu(string button, string saved)
+    public void PaidGameplayPurchaseSavesAndReturnsToTheMenu(string button, string saved)
     {
         PlayCareer(1);
         Do("wait 1.1");
@@ -183,7 +183,7 @@ public class GameplayPurchaseTests : GameTest
     }
 
     [Fact]
-    public void G18_OwnedPurchasesDisableTheirButtons()
+    public void OwnedPurchasesDisableTheirButtons()
     {
         PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 15);
         PlayerPrefs.SetInt(GameConstant.unlockLevel_challengPrefs, 4);

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void M1_MenuOpensWithSavedSettings()
+    public void MenuOpensWithSavedSettings()
     {
         PlayerPrefs.SetFloat("savedVolume", 0.4f);
         PlayerPrefs.SetInt("RemoveAds", 1);
@@ -25,7 +25,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M1_ComingBackFromALevelOpensLevelSelection()
+    public void ComingBackFromALevelOpensLevelSelection()
     {
         PlayerPrefs.SetString(GameConstant.Going_MainMenuPrefs, "Yes");
         Launch();
@@ -37,7 +37,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M2_LevelSelectionOpensTheUnlockedLevels()
+    public void LevelSelectionOpensTheUnlockedLevels()
     {
         PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 3);
         Launch();
@@ -58,7 +58,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M3_OnlyAnOpenLevelStarts()
+    public void OnlyAnOpenLevelStarts()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.playButton", "click Menus_Script_Handler.PlayLevel 2");
@@ -70,7 +70,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_SettingsQualityAndVolumes()
+    public void SettingsQualityAndVolumes()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.settingsDialoug true");
@@ -93,7 +93,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M7_RateUsAndLinks()
+    public void RateUsAndLinks()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.RateUsDialgueActive");
@@ -109,7 +109,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M8_UnpaidPurchasesChangeNothing()
+    public void UnpaidPurchasesChangeNothing()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.StoreActiveButton", "click Menus_Script_Handler.RemoveAdsButtonPressed",
@@ -123,7 +123,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M8_PaidPurchasesUnlock()
+    public void PaidPurchasesUnlock()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.playButton");
@@ -145,7 +145,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M9_RewardedVideoOpensOneMoreLevel()
+    public void RewardedVideoOpensOneMoreLevel()
     {
         PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 14);
         Launch();
@@ -156,7 +156,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M10_ExitRewardAddsXpAndOpensTheGarage()
+    public void ExitRewardAddsXpAndOpensTheGarage()
     {
         PlayerPrefs.SetInt("XP", 5000);
         Launch();
@@ -171,7 +171,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M11_GarageReplacesTheMenu()
+    public void GarageReplacesTheMenu()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.VehicleSelection");
@@ -180,7 +180,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M12_LiveMenuPlaysCarThenPlanes()
+    public void LiveMenuPlaysCarThenPlanes()
     {
         Launch();
         Do("wait 1.1");
@@ -198,7 +198,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M13_CoinStore()
+    public void CoinStore()
     {
         Launch();
         var store = MyStoreHandler.myStoreInstance;

@@ -4,7 +4,7 @@ using Xunit;
 public class ModeTests : GameTest
 {
     [Fact]
-    public void M4_ChallengeLevelStartsFromTheMenu()
+    public void ChallengeLevelStartsFromTheMenu()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.PlayLevel_challenge 1", "wait 2.1");
@@ -19,7 +19,7 @@ public class ModeTests : GameTest
     }
 
     [Fact]
-    public void M5_TruckModeStartsFreeModeWithTheTruck()
+    public void TruckModeStartsFreeModeWithTheTruck()
     {
         Launch();
         Do("wait 2.5", "click Menus_Script_Handler.TruckMode", "wait 1");

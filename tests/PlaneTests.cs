@@ -69,7 +69,7 @@ public class PlaneTests : GameTest
     [Theory]
     [InlineData(0, 300f)]
     [InlineData(1, 600f)]
-    public void G10_TakeOffGivesThePlaneItsTime(int doubleTime, float seconds)
+    public void TakeOffGivesThePlaneItsTime(int doubleTime, float seconds)
     {
         PlayerPrefs.SetInt("DoubleTime", doubleTime);
         PlayCareer(4);
@@ -88,7 +88,7 @@ public class PlaneTests : GameTest
     }
 
     [Fact]
-    public void G10_FuelWarningsRefuellerAndEmptyTankTwice()
+    public void FuelWarningsRefuellerAndEmptyTankTwice()
     {
         Fly();
         Do("wait 29.8");
@@ -117,7 +117,7 @@ public class PlaneTests : GameTest
     }
 
     [Fact]
-    public void G10_BoostBrakeAndCamera()
+    public void BoostBrakeAndCamera()
     {
         Fly();
         var controller = Find("Plane").GetComponent<UnityStandardAssets.Vehicles.Aeroplane.AeroplaneController>();
@@ -136,7 +136,7 @@ public class PlaneTests : GameTest
     }
 
     [Fact]
-    public void G11_OnlyACrashAboveTheLimitDownsThePlane()
+    public void OnlyACrashAboveTheLimitDownsThePlane()
     {
         Fly();
         Do("crash Plane 30");
@@ -154,7 +154,7 @@ public class PlaneTests : GameTest
     }
 
     [Fact]
-    public void G11_PropellerHitFailsAfterTheCrashIsShown()
+    public void PropellerHitFailsAfterTheCrashIsShown()
     {
         Fly();
         Do("enter AircraftPropeller Untagged");
@@ -168,7 +168,7 @@ public class PlaneTests : GameTest
     [Theory]
     [InlineData(150)]
     [InlineData(50)]
-    public void G12_RefuellingCostsHundredXp(int xp)
+    public void RefuellingCostsHundredXp(int xp)
     {
         PlayerPrefs.SetInt("XP", xp);
         Fly();
@@ -196,7 +196,7 @@ public class PlaneTests : GameTest
     }
 
     [Fact]
-    public void G15_CheckpointsAndTheAirportSwitch()
+    public void CheckpointsAndTheAirportSwitch()
     {
         Fly();
         GameObject point = Find("CheckPoint1");
