@@ -508,13 +508,13 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases, RewardedV
     /// values change nothing but still log the event. The second argument is false, so expensive
     /// changes are not applied at once. Nothing here saves the choice.
     /// </summary>
-    public void changeQuality_Settings(int quality)
+    public void changeQuality_Settings(int qualityButton)
     {
         if (SoundManager_Script._instance != null)
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        switch (quality)
+        switch (qualityButton)
         {
             case 1:
                 QualitySettings.SetQualityLevel(1, false);
